@@ -1,0 +1,223 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class DataManager : UnityEngine.MonoBehaviour
+{
+	[NonSerialized]
+	[UnityEngine.HideInInspector]
+	public static PlayerProfile player;
+
+	[NonSerialized]
+	[UnityEngine.HideInInspector]
+	public static CarProfile carP;
+
+	[NonSerialized]
+	[UnityEngine.HideInInspector]
+	public static AppConfig app;
+
+	[NonSerialized]
+	[UnityEngine.HideInInspector]
+	public static IAPConfig iap;
+
+	[NonSerialized]
+	[UnityEngine.HideInInspector]
+	public static ShareConfig share;
+
+	[NonSerialized]
+	[UnityEngine.HideInInspector]
+	public static CarConfig carConfig;
+
+	[NonSerialized]
+	[UnityEngine.HideInInspector]
+	public static EnemyConfig enemyConfig;
+
+	[NonSerialized]
+	[UnityEngine.HideInInspector]
+	public static DialogConfig dialogConfig;
+
+	[NonSerialized]
+	public static bool loadedFromCloud;
+
+	private string dataPath;
+
+	private string debugMsg;
+
+	[NonSerialized]
+	private static DataManager instance;
+
+	[NonSerialized]
+	public static string fbId = "00000";
+
+	public DataManager()
+	{
+	}
+
+	private void Awake()
+	{
+		if (instance != null)
+		{
+			enabled = false;
+		}
+		else
+		{
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
+			instance = this;
+			player = new PlayerProfile();
+			carP = new CarProfile();
+			app = new AppConfig();
+			iap = new IAPConfig();
+			share = new ShareConfig();
+			carConfig = new CarConfig();
+			enemyConfig = new EnemyConfig();
+			dialogConfig = new DialogConfig();
+			LoadConfig();
+			dataPath = Path.Combine(UnityEngine.Application.persistentDataPath, "Data");
+		}
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public static void LoadConfig()
+	{
+		string xml = null;
+		xml = instance.ReadConfig("appconfig.xml");
+		app.Init(xml);
+		xml = instance.ReadConfig("iapconfig.xml");
+		iap.Init(xml);
+		xml = instance.ReadConfig("shareconfig.xml");
+		share.Init(xml);
+		xml = instance.ReadConfig("carconfig.xml");
+		carConfig.Init(xml);
+		xml = instance.ReadConfig("enemyconfig.xml");
+		enemyConfig.Init(xml);
+		xml = instance.ReadConfig("dialogConfig.xml");
+		dialogConfig.Init(xml);
+	}
+
+	public static void LoadProfile()
+	{
+		string xml = null;
+		xml = instance.ReadProfile("playerprofile.xml");
+		player.Init(xml);
+		xml = instance.ReadProfile("carprofile.xml");
+		carP.Init(xml);
+	}
+
+	public static void SaveProfile()
+	{
+		if (!Directory.Exists(instance.dataPath))
+		{
+			Directory.CreateDirectory(instance.dataPath);
+		}
+		StreamWriter sw = null;
+		sw = new StreamWriter(Path.Combine(instance.dataPath, "playerprofile.xml"));
+		sw.Write(player.GetXML());
+		sw.Close();
+		sw = new StreamWriter(Path.Combine(instance.dataPath, "carprofile.xml"));
+		sw.Write(carP.GetXML());
+		sw.Close();
+	}
+
+	public static void ResetProfile()
+	{
+		DirectoryInfo dir = new DirectoryInfo(instance.dataPath);
+		FileInfo[] files = dir.GetFiles();
+		for (int i = 0; i < files.Length; i++)
+		{
+			files[i].Delete();
+		}
+	}
+
+	public virtual IEnumerator LoadFromCloud()
+	{
+		UnityEngine.WWWForm form = new UnityEngine.WWWForm();
+		form.AddField("app_key", app.appKey);
+		form.AddField("app_secret", app.appSecret);
+		form.AddField("fbid", fbId);
+		var w = new UnityEngine.WWW(RuntimeServices.op_Addition(app.serverURL, "/storage/load"), form);
+		yield return w;
+		UnityEngine.Application.ExternalCall("console.log", new object[] { RuntimeServices.op_Addition("response to Unity = ", w.text) });
+		string xml = null;
+		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary;
+		if (RuntimeServices.EqualityOperator(result[(object)"status"], "succeeded"))
+		{
+			if (RuntimeServices.EqualityOperator(result[(object)"num_rows"], 0))
+			{
+				xml = ReadProfile("playerprofile.xml");
+				player.Init(xml);
+				StartCoroutine(SaveToCloud());
+			}
+			else
+			{
+				IList rows = result[(object)"data"] as IList;
+				object row = rows[0];
+				if (!(row is string))
+				{
+					row = RuntimeServices.Coerce(row, typeof(string));
+				}
+				xml = (string)row;
+				player.Init(xml);
+			}
+			loadedFromCloud = true;
+		}
+	}
+
+	public virtual IEnumerator SaveToCloud()
+	{
+		UnityEngine.WWWForm form = new UnityEngine.WWWForm();
+		form.AddField("app_key", app.appKey);
+		form.AddField("app_secret", app.appSecret);
+		form.AddField("fbid", fbId);
+		form.AddField("profiles[]", player.GetXML());
+		var w = new UnityEngine.WWW(RuntimeServices.op_Addition(app.serverURL, "/storage/save"), form);
+		yield return w;
+		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary;
+		if (RuntimeServices.EqualityOperator(result[(object)"status"], "succeeded"))
+		{
+		}
+	}
+
+	public virtual IEnumerator ResetCloudData()
+	{
+		UnityEngine.WWWForm form = new UnityEngine.WWWForm();
+		form.AddField("app_key", app.appKey);
+		form.AddField("app_secret", app.appSecret);
+		form.AddField("fbid", fbId);
+		var w = new UnityEngine.WWW(RuntimeServices.op_Addition(app.serverURL, "/storage/remove"), form);
+		yield return w;
+		StartCoroutine(SaveToCloud());
+	}
+
+	private string ReadProfile(string fileName)
+	{
+		string xml;
+		if (File.Exists(Path.Combine(dataPath, fileName)))
+		{
+			StreamReader sr = new StreamReader(Path.Combine(dataPath, fileName));
+			string fileData = sr.ReadToEnd();
+			sr.Close();
+			xml = fileData;
+		}
+		else
+		{
+			string prefix = fileName.Substring(0, fileName.LastIndexOf("."));
+			UnityEngine.TextAsset ta = UnityEngine.Resources.Load(RuntimeServices.op_Addition("Template/", prefix)) as UnityEngine.TextAsset;
+			xml = ta.text;
+		}
+		return xml;
+	}
+
+	private string ReadConfig(string fileName)
+	{
+		string prefix = fileName.Substring(0, fileName.LastIndexOf("."));
+		UnityEngine.TextAsset ta = UnityEngine.Resources.Load(RuntimeServices.op_Addition("Config/", prefix)) as UnityEngine.TextAsset;
+		return ta.text;
+	}
+}

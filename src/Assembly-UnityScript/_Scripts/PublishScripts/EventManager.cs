@@ -1,0 +1,39 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class EventManager : UnityEngine.MonoBehaviour
+{
+	public EventManager()
+	{
+	}
+
+	public static void OnEnterTitle()
+	{
+	}
+
+	public static void OnEnterMenu()
+	{
+	}
+
+	public static void OnExitMenu()
+	{
+	}
+
+	public static void OnEnterGameplay()
+	{
+	}
+
+	public static void OnExitGameplay()
+	{
+	}
+
+	public static void OnPause()
+	{
+	}
+
+	public static void OnUnpause()
+	{
+	}
+}

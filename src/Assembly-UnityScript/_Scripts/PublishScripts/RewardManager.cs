@@ -1,0 +1,150 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class RewardManager : UnityEngine.MonoBehaviour
+{
+	[NonSerialized]
+	private static string dailyCountKey = "DailyCount";
+
+	[NonSerialized]
+	private static string nextDailyKey = "NextDaily";
+
+	[NonSerialized]
+	private static int giveRewardAtHour = 12;
+
+	[NonSerialized]
+	private static int giveRewardAtMin;
+
+	[NonSerialized]
+	private static bool testing;
+
+	[NonSerialized]
+	private static RewardManager instance;
+
+	public RewardManager()
+	{
+	}
+
+	private void Awake()
+	{
+		if (instance != null)
+		{
+			enabled = false;
+		}
+		else
+		{
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
+			instance = this;
+		}
+	}
+
+	public static int GetDailyReward()
+	{
+		int result = default(int);
+		if (ShouldGetDailyReward())
+		{
+			UnityEngine.PlayerPrefs.SetInt(dailyCountKey, UnityEngine.PlayerPrefs.GetInt(dailyCountKey) + 1);
+			if (testing)
+			{
+				UnityEngine.PlayerPrefs.SetInt(nextDailyKey, GetTimestamp() + MinToSec(2));
+			}
+			else
+			{
+				UnityEngine.PlayerPrefs.SetInt(nextDailyKey, GetTimestamp() + HourToSec(24));
+			}
+			PushManager.ScheduleLocalNotification("daily", "Daily Reward", "Daily reward is out, come and collect it", UnityEngine.PlayerPrefs.GetInt(nextDailyKey) - GetTimestamp());
+			result = UnityEngine.PlayerPrefs.GetInt(dailyCountKey);
+		}
+		else
+		{
+			result = 0;
+		}
+		return result;
+	}
+
+	public static void Reset()
+	{
+		UnityEngine.PlayerPrefs.DeleteKey(dailyCountKey);
+		UnityEngine.PlayerPrefs.DeleteKey(nextDailyKey);
+		PushManager.CancelLocalNotification("daily");
+	}
+
+	private static bool ShouldGetDailyReward()
+	{
+		bool result = default(bool);
+		if (!UnityEngine.PlayerPrefs.HasKey(nextDailyKey))
+		{
+			result = true;
+		}
+		else
+		{
+			int secondDeff = GetTimestamp() - UnityEngine.PlayerPrefs.GetInt(nextDailyKey);
+			if (secondDeff >= 0)
+			{
+				int timeToReset = default(int);
+				if (testing)
+				{
+					timeToReset = MinToSec(2);
+				}
+				else
+				{
+					timeToReset = HourToSec(24);
+				}
+				if (secondDeff >= timeToReset)
+				{
+					UnityEngine.PlayerPrefs.SetInt(dailyCountKey, 0);
+				}
+				result = true;
+			}
+			else
+			{
+				result = false;
+			}
+		}
+		return result;
+	}
+
+	private static int GetCurrentHour()
+	{
+		int result = GetTimestamp() / 60 / 60;
+		return result;
+	}
+
+	private static int GetMidNightHour(int offset)
+	{
+		int result = GetCurrentDay() * 24 + offset * 24;
+		return result;
+	}
+
+	private static int GetCurrentDay()
+	{
+		int result = GetTimestamp() / 24 / 60 / 60;
+		return result;
+	}
+
+	private static int GetTimestamp()
+	{
+		int result = (int)(System.DateTime.Now.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds;
+		return result;
+	}
+
+	private static int SecToHour(int sec)
+	{
+		int result = sec / 3600;
+		return result;
+	}
+
+	private static int HourToSec(int hour)
+	{
+		int result = hour * 3600;
+		return result;
+	}
+
+	private static int MinToSec(int min)
+	{
+		int result = min * 60;
+		return result;
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class CoinTrigger : MonoBehaviour
+{
+    public CoinTrigger()
+    {
+    }
+
+    public void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag.Equals("Player"))
+        {
+            other.gameObject.SendMessage("TakeCoin");
+            UnityEngine.Object.Destroy(base.gameObject);
+        }
+    }
+}

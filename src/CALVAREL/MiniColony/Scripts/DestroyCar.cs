@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class DestroyCar : MonoBehaviour
+{
+    public DestroyCar()
+    {
+    }
+
+    public bool OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Enemy"))
+        {
+            if (((EnemyCar) other.GetComponent(typeof(EnemyCar))).carType == "cop")
+            {
+                return false;
+            }
+            UnityEngine.Object.Destroy(other.gameObject);
+        }
+        return false;
+    }
+
+    public void Start()
+    {
+    }
+
+    public void Update()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayerTrigger : MonoBehaviour {
+	
+	public void Main () {
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Speed : MonoBehaviour {
+	
+	private float[] posX = new float[]{-1.5f, 0, 1.5f};
+	public movePos position;
+	public bool usePosition = true;
+
+	public void Start () {
+		StartPosition();
+	}
+
+	public void Update () {
+	
+	}
+	
+	public void OnTriggerEnter(Collider other) {
+		if(other.tag == "Player") {
+			other.gameObject.SendMessage("SkillSpeedActive");
+			Destroy(gameObject);
+		}
+	}
+	
+	public void StartPosition () {
+		if(usePosition) {
+			if(position == movePos.L) {
+				float xDir = posX[0];
+				Vector3 trans = transform.position;
+				trans.x = xDir;
+				transform.position = trans;
+			}
+			//center
+			else if(position == movePos.M) {
+				float xDir = posX[1];
+				Vector3 trans = transform.position;
+				trans.x = xDir;
+				transform.position = trans;
+			}
+			//right
+			else if(position == movePos.R) {
+				float xDir = posX[2];
+				Vector3 trans = transform.position;
+				trans.x = xDir;
+				transform.position = trans;
+			}
+			
+			transform.parent = null;
+			
+			//put to z axis = 0
+			int zDir = 0;
+			Vector3 trans2 = transform.position;
+			trans2.z = zDir;
+			transform.position = trans2;
+		}
+	}
+	
+	public void Main () {
+	}
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+[Serializable]
+public class TestNotification : MonoBehaviour
+{
+	public GUISkin skin;
+	
+	private string debugMsg;
+	
+	public TestNotification()
+	{
+		debugMsg = "Debug";
+	}
+
+	public virtual void Start()
+	{	
+	}
+	
+	public virtual void LoginHandler(bool succeeded)
+	{
+		if(succeeded) {
+			debugMsg = "Login Succeeded";	
+		}
+		else {
+			debugMsg = "Login Failed";	
+		}
+	}
+	
+	public virtual void TopWorldHandler()
+	{
+		debugMsg = System.Convert.ToString(SocialHelper.topWorld[0].id);	
+	}
+	
+	public virtual void TopFriendHandler()
+	{
+		debugMsg = System.Convert.ToString(SocialHelper.topFriend[0].id);	
+	}
+	
+	public virtual void InviteHandler()
+	{
+		debugMsg = System.Convert.ToString(SocialHelper.invite[0].id);	
+	}
+	
+	public virtual void SendGiftHandler(bool succeeded, int delay)
+	{
+		if(succeeded) {
+			debugMsg = "Send gift succeeded";	
+		}
+		else {
+			if (delay>0) {
+				debugMsg = "You need to wait for "+delay+" seconds";	
+			}
+			else {
+				debugMsg = "Send gift failed";	
+			}
+		}
+	}
+	
+	public virtual void GetGiftHandler()
+	{
+		debugMsg = System.Convert.ToString(SocialHelper.gift[0].id);	
+	}
+	
+	public virtual void AcceptGiftHandler()
+	{
+		debugMsg = "Accept gift succeeded";	
+	}
+	
+	public virtual void OnGUI()
+	{
+		GUI.skin = skin;
+		GUILayout.BeginArea(new Rect(20,10,200,600));
+		if(GUILayout.Button("Schedule type1")) {
+			PushManager.ScheduleLocalNotification("type1","Title1","Message1",10);
+			debugMsg = "Schedule type1";
+		}
+		if(GUILayout.Button("Schedule type2")) {
+			PushManager.ScheduleLocalNotification("type2","Title2","Message2",10);
+			debugMsg = "Schedule type2";
+		}
+		if(GUILayout.Button("Schedule type3")) {
+			PushManager.ScheduleLocalNotification("type3","Title3","Message3",10);
+			debugMsg = "Schedule type3";
+		}
+		if(GUILayout.Button("Cancel type1")) {
+			PushManager.CancelLocalNotification("type1");
+			debugMsg = "Cancel type1";
+		}
+		if(GUILayout.Button("Cancel type2")) {
+			PushManager.CancelLocalNotification("type2");
+			debugMsg = "Cancel type2";
+		}
+		if(GUILayout.Button("Cancel type3")) {
+			PushManager.CancelLocalNotification("type3");
+			debugMsg = "Cancel type3";
+		}
+		GUILayout.Label(debugMsg);
+		GUILayout.EndArea();
+	}
+	
+	public virtual void DoNothing()
+	{
+	}
+	
+	public virtual void Main()
+	{}
+}
