@@ -198,9 +198,10 @@ public class GameMenu : MonoBehaviour
 	public virtual void ResetPopUp_Yes()
 	{
 		PlayerPrefs.DeleteAll();
+		DataManager.ResetProfile();
+		DataManager.LoadProfile();
 		LoadPlayerPreds();
 		SetBestScore();
-		DataManager.ResetProfile();
 		NGUITools.SetActive(uiOption.resetPopUp, false);
 		NGUITools.SetActive(uiOption.resetButton, true);
 	}
@@ -395,4 +396,31 @@ public class GameMenu : MonoBehaviour
 	{
 		uiLoad.dialog.text = "Tips : " + getinfo.dialogConfig.dialogSlot[UnityEngine.Random.Range(0, getinfo.dialogConfig.dialogSlot.Count)].text;
 	}
+}
+[Serializable]
+public class UIGarage
+{
+	public GameObject uiPageGarage, labelCostCar, labelPlayerGold, uiSpeed, uiAcceleration, uiFuelTank, uiLoadGameGarage;
+
+	public UISprite uiLockGarage, btSellCar, spriteCarLock;
+}
+[Serializable]
+public class GameSound
+{
+	public UIToggle soundGame;
+}
+[Serializable]
+public class UIOption
+{
+	public GameObject resetPopUp, resetButton;
+}
+[Serializable]
+public class UILoad
+{
+	public UILabel dialog;
+}
+[Serializable]
+public class UIStart
+{
+	public GameObject option, high;
 }

@@ -207,7 +207,7 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 
 	public virtual void PanelLoad_Open()
 	{
-		InfoManager infoManager = ((InfoManager)(((UnityEngine.Component)(UnityEngine.GameObject.Find("InfoManager"))).GetComponent(typeof(InfoManager))));
+		InfoManager infoManager = ((InfoManager)(UnityEngine.GameObject.Find("InfoManager").GetComponent(typeof(InfoManager))));
 		NGUITools.SetActive(panelLoad_04, true);
 		loadUI.dialog.text = RuntimeServices.op_Addition("Tips : ", infoManager.dialogConfig.dialogSlot[UnityEngine.Random.Range(0, infoManager.dialogConfig.dialogSlot.Count)].text);
 	}

@@ -17,6 +17,7 @@ public class TestManager : MonoBehaviour
 
 	public virtual void Start()
 	{	
+		leaderboard = (Leaderboard)GetComponent(typeof(Leaderboard));
 	}
 	
 	public virtual void SucceededHandler()
@@ -44,7 +45,7 @@ public class TestManager : MonoBehaviour
 		GUI.skin = skin;
 		GUILayout.BeginArea(new Rect(20,10,200,600));
 		if(GUILayout.Button("Connect")) {
-			if(SocialManager.Connect(SucceededHandler,FailedHandler)) {
+			if(SocialManager.Connect(new Callback(a => SucceededHandler()), new Callback(a => FailedHandler(System.Convert.ToString(a[0]))))) {
 				debugMsg = "Did connect";	
 			}
 			else {
@@ -52,7 +53,7 @@ public class TestManager : MonoBehaviour
 			}
 		}
 		if(GUILayout.Button("Test Get Me & Friends")) {
-			SocialManager.GetMeAndFriends(DoNothing);
+			SocialManager.GetMeAndFriends(new Callback(a => DoNothing()));
 			debugMsg = "Test Get Me & Friends";
 		}
 		if(GUILayout.Button("Debug Me & First Friend")) {
@@ -90,7 +91,7 @@ public class TestManager : MonoBehaviour
 			debugMsg = TextManager.GetText("count1");
 		}
 		if(GUILayout.Button("Facebook Purchase")) {
-			IAPManager.Purchase(0,0,PurchaseSucceeded,PurchaseFailed);
+			IAPManager.Purchase(0,0,new Callback(a => PurchaseSucceeded()),new Callback(a => PurchaseFailed()));
 		}
 		GUILayout.Label(debugMsg);
 		GUILayout.EndArea();

@@ -23,7 +23,7 @@ public class TestShare : MonoBehaviour
 		GUI.skin = skin;
 		GUILayout.BeginArea(new Rect(20,10,200,600));
 		if(GUILayout.Button("Connect")) {
-			if(SocialManager.Connect(SucceededHandler,FailedHandler)) {
+			if(SocialManager.Connect(new Callback(a => SucceededHandler()), new Callback(a => FailedHandler(System.Convert.ToString(a[0]))))) {
 				debugMsg = "Did connect";	
 			}
 			else {

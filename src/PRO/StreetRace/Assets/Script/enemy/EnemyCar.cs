@@ -239,6 +239,6 @@ public class EnemyCar : MonoBehaviour {
 	
 	public virtual void getPlayerScore () {
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
-		player.SendMessage("GamePlayGold",carScore);
+		player.SendMessage("GamePlayGold",(int)carScore);
 	}
 }

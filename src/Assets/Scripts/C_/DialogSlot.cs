@@ -1,0 +1,5 @@
+[System.Serializable]
+public class DialogSlot
+{
+	public string text;
+}

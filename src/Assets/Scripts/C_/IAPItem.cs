@@ -1,0 +1,5 @@
+[System.Serializable]
+public class IAPItem
+{
+	public int Credit;
+}
