@@ -78,7 +78,7 @@ public static class Program
 	{
 		string[] w = text.Split(' ');
 		int dot = w[0].LastIndexOf('.');
-		Type type = typeof(DataManager).Assembly.GetType(w[0].Substring(0, dot));
+		Type type = typeof(DataManager).Assembly.GetType(w[0].Substring(0, dot)) ?? typeof(DataManager).Assembly.GetType("UnityEngine." + w[0].Substring(0, dot));
 		MethodInfo m = type.GetMethods(BindingFlags.Static | BindingFlags.Public).First(x => x.Name == w[0].Substring(dot + 1) && x.GetParameters().Length == w.Length - 1);
 		object[] args = m.GetParameters().Select((p, i) => w[i + 1] == "null" ? null : Convert.ChangeType(w[i + 1], p.ParameterType)).ToArray();
 		object result = m.Invoke(null, args);
