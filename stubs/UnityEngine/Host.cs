@@ -51,9 +51,15 @@ namespace UnityEngine
 			Host.scene = s.Key;
 			unawake = new List<Component>();
 			s.Value();
+			Wake();
+		}
+
+		// What was built is awoken once it is whole, as Unity deserializes a scene or a clone before Awake.
+		private static void Wake()
+		{
 			List<Component> list = unawake;
 			unawake = null;
-			foreach (Component c in list) if (!c.gameObject.asset && c.gameObject.activeInHierarchy) Enable(c);
+			foreach (Component c in list) if (c.gameObject.activeInHierarchy) Enable(c);
 		}
 
 		internal static GameObject Clone(GameObject original)
@@ -87,12 +93,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			if (outer)
-			{
-				List<Component> list = unawake;
-				unawake = null;
-				foreach (Component c in list) if (c.gameObject.activeInHierarchy) Enable(c);
-			}
+			if (outer) Wake();
 			return go;
 		}
 
@@ -124,7 +125,7 @@ namespace UnityEngine
 		internal static void Added(Component c)
 		{
 			if (unawake != null) unawake.Add(c);
-			else if (!c.gameObject.asset && c.gameObject.activeInHierarchy) Enable(c);
+			else if (c.gameObject.activeInHierarchy) Enable(c);
 		}
 
 		internal static void Enable(Component c)
