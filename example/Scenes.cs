@@ -227,9 +227,9 @@ public static class Scenes
 		stages.spriteMapList.Add(new SpriteMap { sprite = roads });
 		stages.firstStage = Stage("Stage", roads[0]);
 		GameObject nos = Prefab("NOS");
-		nos.AddComponent<NOS>().position = movePos.M;
+		nos.AddComponent<NOS>();
 		GameObject speed = Prefab("Speed");
-		speed.AddComponent<Speed>().position = movePos.R;
+		speed.AddComponent<Speed>();
 		stages.itemNOS = nos;
 		stages.itemFuel = Prefab("Fuel");
 		stages.itemFuel.AddComponent<FuelTrigger>().position = movePos.M;

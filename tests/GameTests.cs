@@ -111,6 +111,8 @@ public class GameTests
 	[Fact]
 	public void SoundSettingIsKeptAndTheNextSceneStartsWithIt()
 	{
+		Load("GamePlay");
+		Assert.Equal(1, AudioListener.volume);
 		Load("Menu");
 		Get<UIToggle>("Sound").value = false;
 		Send("GameMenu", "SoundGameCheck");
@@ -456,7 +458,16 @@ public class GameTests
 		Assert.Equal(0.2f, Road("Cone").rigidbody.mass);
 		Assert.Equal(30, Road("Stop").rigidbody.mass);
 		GameObject item = Road("RandomItem");
-		Assert.Contains(Host.Live(), g => (g.name == "NOS(Clone)" || g.name == "Speed(Clone)") && g.transform.position.y == item.transform.position.y);
+		Assert.Contains(Host.Live(), g => (g.name == "NOS(Clone)" || g.name == "Speed(Clone)") && g.transform.position.x == item.transform.position.x && g.transform.position.y == item.transform.position.y);
+		GameObject effect = Host.Asset(new GameObject("Effect"));
+		SelfDestroyer timer = effect.AddComponent<SelfDestroyer>();
+		timer.setActive = true;
+		timer.time = 3;
+		GameObject shown = CFX_SpawnSystem.GetNextObject(effect, true);
+		Host.Wait(2);
+		Assert.True(shown.activeSelf);
+		Host.Wait(1.1f);
+		Assert.False(shown.activeSelf);
 		Send("StageGenerator", "GenerateStageCop");
 		Host.Enter(Find("StageDestroyer"), Road("Stage(Clone)"));
 		Host.Frame();

@@ -217,6 +217,11 @@ namespace UnityEngine
 			invokes.Add(new Pending { target = target, method = method, due = Time.time + time, repeat = repeat });
 		}
 
+		internal static void CancelInvoke(MonoBehaviour target, string method)
+		{
+			invokes.RemoveAll(p => p.target == target && p.method == method);
+		}
+
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
 		{
 			Routine r = new Routine { owner = owner, body = body };
@@ -269,7 +274,7 @@ namespace UnityEngine
 			foreach (Pending p in invokes.OrderBy(p => p.due).ToArray())
 			{
 				if (p.target == null) invokes.Remove(p);
-				else if (p.due <= Time.time + 1e-3f)
+				else if (p.due <= Time.time + 1e-3f && invokes.Contains(p))
 				{
 					if (p.repeat > 0) p.due += p.repeat;
 					else invokes.Remove(p);

@@ -77,6 +77,8 @@ namespace UnityEngine
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
 
+		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
+
 		public void StartCoroutine(IEnumerator routine) { Host.StartCoroutine(this, routine); }
 
 		public static void print(object message) { Debug.Log(message); }

@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { object v; return prefs.TryGetValue(key, out v) && v is int ? (int)v : 0; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static float GetFloat(string key) { object v; return prefs.TryGetValue(key, out v) && v is float ? (float)v : 0; }
+		public static float GetFloat(string key, float defaultValue = 0) { object v; return prefs.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { prefs.Remove(key); }
@@ -88,6 +88,9 @@ namespace UnityEngine
 
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
+
+		// A phone has no keyboard or joystick: its axes stay at rest.
+		public static float GetAxisRaw(string axisName) { return 0; }
 	}
 
 	public static class GUI

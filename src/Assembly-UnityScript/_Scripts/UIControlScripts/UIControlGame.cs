@@ -32,7 +32,7 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		soundVolume = UnityEngine.PlayerPrefs.GetFloat("SoundGame");
+		soundVolume = UnityEngine.PlayerPrefs.GetFloat("SoundGame", soundVolume);
 		UIControlGame_Open();
 		UIPauseGame_Cloae();
 		UIResultGame_Close();

@@ -104,6 +104,7 @@ public class CreateStage : MonoBehaviour
                     this.mapArrayInMapIndex = 0;
                     this.mapArrayIndex = UnityEngine.Random.Range(0, this.randomStage[this.mapObjListIndex].mapArray.Count);
                     this.stageLocatorPrefab = this.randomStage[this.mapObjListIndex].mapArray[this.mapArrayIndex].mapArrayInMap[this.mapArrayInMapIndex];
+                    this.mapArrayInMapIndex++;
                 }
                 else
                 {
@@ -145,6 +146,7 @@ public class CreateStage : MonoBehaviour
 
     public void LevelSetting()
     {
+        int listIndex = this.mapObjListIndex, arrayIndex = this.mapArrayIndex;
         if (this.mapTime <= this.mapTimeSetting)
         {
             this.mapObjListIndex = 0;
@@ -170,13 +172,20 @@ public class CreateStage : MonoBehaviour
             this.mapObjListIndex = 4;
             this.mapArrayIndex = UnityEngine.Random.Range(0, this.randomStage[this.mapObjListIndex].mapArray.Count);
         }
+        if (this.mapObjListIndex == listIndex)
+        {
+            this.mapArrayIndex = arrayIndex;
+        }
     }
 
     public void MakeFuel()
     {
-        float x = this.positionFuel[UnityEngine.Random.Range(0, this.positionFuel.Length)].x;
-        this.soundEffect.PlayShowFuel();
-        this.currentFuel = (GameObject) UnityEngine.Object.Instantiate(this.itemFuel, new Vector3(x, base.gameObject.transform.position.y + 1f, this.stageLocatorPrefab.transform.position.z), Quaternion.identity);
+        if (!PlayerMove.gameStop)
+        {
+            float x = this.positionFuel[UnityEngine.Random.Range(0, this.positionFuel.Length)].x;
+            this.soundEffect.PlayShowFuel();
+            this.currentFuel = (GameObject) UnityEngine.Object.Instantiate(this.itemFuel, new Vector3(x, base.gameObject.transform.position.y + 1f, this.stageLocatorPrefab.transform.position.z), Quaternion.identity);
+        }
     }
 
     public void NormalTime()

@@ -185,6 +185,7 @@ public class PlayerMove : MonoBehaviour {
 			}
 		}
 		
+		h = Input.GetAxisRaw("Horizontal");
 		if(h != 0 && delayButton < timerButton){
 			timerButton = 0;
 			CalculationPosition((int)h);
@@ -313,6 +314,7 @@ public class PlayerMove : MonoBehaviour {
 			isNOS = false;
 			doNOS = true;
 			
+			CancelInvoke("SkillSpeedUnActive");
 			SkillSpeedUnActive();
 			
 			soundEffect.PlayCarNOS();
@@ -336,6 +338,7 @@ public class PlayerMove : MonoBehaviour {
 			isSpeed = false;
 			doSpeed = true;
 			
+			CancelInvoke("SkillNOSUnActive");
 			SkillNOSUnActive();
 			
 			soundEffect.PlayCarNOS();

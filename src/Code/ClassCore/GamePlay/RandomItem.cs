@@ -15,7 +15,7 @@ public class RandomItem : MonoBehaviour {
 	}
 
 	public void MakeItem () {
-		Instantiate(aj[Random.Range(0, aj.Length)], new Vector3(0, transform.position.y, 0), Quaternion.identity);
+		Instantiate(aj[Random.Range(0, aj.Length)], new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
 	}
 	
 	public void StartPosition () {

@@ -30,7 +30,7 @@ public class SelfDestroyer : MonoBehaviour {
 	}
 	
 	public void OnEnable () {
-		if(setActive == true) Invoke("SetActiveFalse", 1f);
+		if(setActive == true) Invoke("SetActiveFalse", time == 0 ? 1f : time);
 	}
 	
 	public void Main () {
