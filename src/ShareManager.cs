@@ -108,7 +108,7 @@ public class ShareManager : MonoBehaviour
 		{
 			Facebook.instance.postMessageWithLinkAndLinkToImage(text, text2, text3, text4, text5, new System.Action<string, object>(instance.CompleteHandler));
 		}
-		return false;
+		return true;
 	}
 
 	public static void OpenFacebookURL()

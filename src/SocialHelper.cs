@@ -46,10 +46,13 @@ public class SocialHelper : MonoBehaviour
 	public static void Login(Action<bool> callback)
 	{
 		Callback failed = new Callback(args => callback(false));
-		Callback succeeded = new Callback(args => SocialManager.GetMeAndFriends(new Callback(me =>
+		Callback succeeded = new Callback(args => SocialManager.GetMeAndFriends(new Callback(error =>
 		{
-			DataManager.fbId = SocialManager.meId;
-			callback(true);
+			if (error.Length == 0)
+			{
+				DataManager.fbId = SocialManager.meId;
+			}
+			callback(error.Length == 0);
 		})));
 		if (!SocialManager.Connect(succeeded, failed))
 		{
@@ -122,7 +125,7 @@ public class SocialHelper : MonoBehaviour
 		}
 		WWW w = new WWW(RuntimeServices.op_Addition(DataManager.app.serverURL, path), form);
 		yield return w;
-		IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as IDictionary;
+		IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as IDictionary ?? new Hashtable();
 		if (RuntimeServices.EqualityOperator(result["status"], "succeeded"))
 		{
 			succeeded(result);

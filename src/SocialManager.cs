@@ -156,7 +156,7 @@ public class SocialManager : MonoBehaviour
 		dictionary.Add("caption", instance.CAPTION);
 		dictionary.Add("description", instance.message);
 		FacebookAndroid.showDialog("feed", dictionary);
-		return false;
+		return true;
 	}
 
 	public static bool SendRequest(string receiverId, string message, ICallable callback)
@@ -173,7 +173,7 @@ public class SocialManager : MonoBehaviour
 		FacebookManager.dialogCompletedWithUrlEvent += new Action<string>(instance.requestCompletedEvent);
 		FacebookManager.dialogFailedEvent += new Action<P31Error>(instance.requestFailedEvent);
 		FacebookAndroid.showDialog("apprequests", dictionary);
-		return false;
+		return true;
 	}
 
 	private void PostToWall()
@@ -193,6 +193,11 @@ public class SocialManager : MonoBehaviour
 		{
 			Debug.Log("MeHandler:error:" + error);
 			FacebookAndroid.logout();
+			PlayerPrefs.DeleteKey("FacebookConnected");
+			meAndFriendCallback.Call(new object[]
+			{
+				error
+			});
 		}
 		else
 		{
@@ -210,6 +215,15 @@ public class SocialManager : MonoBehaviour
 
 	private void FriendsHandler(string error, object data)
 	{
+		if (error != null)
+		{
+			Debug.Log("FriendsHandler:error:" + error);
+			meAndFriendCallback.Call(new object[]
+			{
+				error
+			});
+			return;
+		}
 		friendIds.Clear();
 		friendNames.Clear();
 		IDictionary dictionary = MiniJSONDecode.Json.Deserialize(data.ToString()) as IDictionary;

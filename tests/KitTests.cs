@@ -248,12 +248,25 @@ public class KitTests
 	}
 
 	[Fact]
-	public void LoginFailsOffline()
+	public void LoginAndGiftsFailWithoutAConnection()
 	{
 		bool? result = null;
 		Host.offline = true;
 		SocialHelper.Login(ok => result = ok);
 		Host.offline = false;
+		Assert.False(result);
+		result = null;
+		SocialHelper.Login(ok => result = ok);
+		Host.offline = true;
+		Host.Frame();
+		Host.offline = false;
+		Assert.False(result);
+		string url = DataManager.app.serverURL;
+		DataManager.app.serverURL = "http://127.0.0.1:1";
+		result = null;
+		SocialHelper.SendGift((sent, wait) => result = sent, "100000000000002");
+		Host.Frame();
+		DataManager.app.serverURL = url;
 		Assert.False(result);
 	}
 

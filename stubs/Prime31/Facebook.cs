@@ -29,15 +29,16 @@ namespace Prime31
 		public static Action<string> dialogCompletedWithUrlEvent;
 		public static Action<P31Error> dialogFailedEvent;
 
-		// Graph answers come back on a later frame, as the device's do.
-		internal static void Answer(Action answer)
+		// Graph answers come back on a later frame, as the device's do; a request made with no connection comes back with an error.
+		internal static void Answer(Action<string, object> completionHandler, object result)
 		{
 			if (instance == null)
 			{
 				instance = new GameObject("FacebookManager").AddComponent<FacebookManager>();
 				DontDestroyOnLoad(instance.gameObject);
 			}
-			answers.Enqueue(answer);
+			string error = Application.internetReachability == NetworkReachability.NotReachable ? "No connection" : null;
+			answers.Enqueue(() => completionHandler(error, error == null ? result : null));
 		}
 
 		private void Update()
@@ -98,18 +99,18 @@ namespace Prime31
 		public void graphRequest(string path, HTTPVerb verb, Dictionary<string, object> parameters, Action<string, object> completionHandler)
 		{
 			Debug.Log("Facebook graph request: " + path);
-			FacebookManager.Answer(() => completionHandler(null, new Dictionary<string, object> { { "id", (string)me["id"] }, { "name", (string)me["name"] } }));
+			FacebookManager.Answer(completionHandler, new Dictionary<string, object> { { "id", (string)me["id"] }, { "name", (string)me["name"] } });
 		}
 
 		public void getFriends(Action<string, object> completionHandler)
 		{
-			FacebookManager.Answer(() => completionHandler(null, "{\"data\":" + me["friends"].ToJsonString() + "}"));
+			FacebookManager.Answer(completionHandler, "{\"data\":" + me["friends"].ToJsonString() + "}");
 		}
 
 		public void postMessageWithLinkAndLinkToImage(string message, string link, string linkName, string linkToImage, string caption, Action<string, object> completionHandler)
 		{
 			Debug.Log("Facebook post: " + string.Join(" | ", message, link, linkName, linkToImage, caption));
-			FacebookManager.Answer(() => completionHandler(null, new Dictionary<string, object> { { "id", me["id"] + "_1" } }));
+			FacebookManager.Answer(completionHandler, new Dictionary<string, object> { { "id", me["id"] + "_1" } });
 		}
 	}
 

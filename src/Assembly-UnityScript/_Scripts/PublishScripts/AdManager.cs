@@ -73,8 +73,8 @@ public class AdManager : UnityEngine.MonoBehaviour
 		if (UnityEngine.Application.internetReachability != UnityEngine.NetworkReachability.NotReachable)
 		{
 			UnityEngine.Debug.Log("HideAd");
-			AdMobAndroid.destroyBanner();
 		}
+		AdMobAndroid.destroyBanner();
 	}
 
 	public static void ShowInterstitial()

@@ -128,6 +128,10 @@ public class DataManager : UnityEngine.MonoBehaviour
 	public static void ResetProfile()
 	{
 		DirectoryInfo dir = new DirectoryInfo(instance.dataPath);
+		if (!dir.Exists)
+		{
+			return;
+		}
 		FileInfo[] files = dir.GetFiles();
 		for (int i = 0; i < files.Length; i++)
 		{
@@ -145,7 +149,7 @@ public class DataManager : UnityEngine.MonoBehaviour
 		yield return w;
 		UnityEngine.Application.ExternalCall("console.log", new object[] { RuntimeServices.op_Addition("response to Unity = ", w.text) });
 		string xml = null;
-		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary;
+		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
 		if (RuntimeServices.EqualityOperator(result[(object)"status"], "succeeded"))
 		{
 			if (RuntimeServices.EqualityOperator(result[(object)"num_rows"], 0))
@@ -178,7 +182,7 @@ public class DataManager : UnityEngine.MonoBehaviour
 		form.AddField("profiles[]", player.GetXML());
 		var w = new UnityEngine.WWW(RuntimeServices.op_Addition(app.serverURL, "/storage/save"), form);
 		yield return w;
-		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary;
+		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
 		if (RuntimeServices.EqualityOperator(result[(object)"status"], "succeeded"))
 		{
 		}

@@ -87,7 +87,7 @@ public class PushManager : UnityEngine.MonoBehaviour
 		url = RuntimeServices.op_Addition(url, "/usage/add");
 		var www = new UnityEngine.WWW(url, form);
 		yield return www;
-		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(www.text) as System.Collections.IDictionary;
+		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(www.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
 		UnityEngine.Debug.Log(result[(object)"status"]);
 		if (RuntimeServices.EqualityOperator(result[(object)"status"], "succeeded"))
 		{
