@@ -25,7 +25,7 @@ public static class World
 	public static string Load(string scene)
 	{
 		PlayerPrefs.DeleteAll();
-		if (Directory.Exists(Path.Combine(Application.persistentDataPath, "Data"))) DataManager.ResetProfile();
+		DataManager.ResetProfile();
 		DataManager.LoadProfile();
 		Host.offline = false;
 		Time.timeScale = 1;
