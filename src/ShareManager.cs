@@ -2,7 +2,6 @@ using Prime31;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [Serializable]
@@ -36,8 +35,8 @@ public class ShareManager : MonoBehaviour
 	public static void TwitRecommend()
 	{
 		ShareObject shareObject = instance.GetShareObject("recommend");
-		string uRL = WWW.EscapeURL(shareObject.Description);
-		Application.OpenURL("https://twitter.com/share?text=" + uRL);
+		string text = WWW.EscapeURL(shareObject.Description);
+		Application.OpenURL("https://twitter.com/share?text=" + text);
 	}
 
 	public static void PostScore(int score)
@@ -59,9 +58,9 @@ public class ShareManager : MonoBehaviour
 
 	public static bool isAchievementUnlocked(string id)
 	{
-		foreach (object current in DataManager.player.achievements)
+		foreach (string current in DataManager.player.achievements)
 		{
-			if ((string)current == id)
+			if (current == id)
 			{
 				return true;
 			}
@@ -71,42 +70,41 @@ public class ShareManager : MonoBehaviour
 
 	public static bool Post(string id, bool showDialog, Hashtable data)
 	{
-		bool flag = false;
 		if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
-			return flag;
+			return false;
 		}
-		ShareObject shareObject = instance.GetShareObject("default");
-		ShareObject shareObject2 = instance.GetShareObject(id);
-		if (shareObject2 == null)
+		ShareObject defaultObject = instance.GetShareObject("default");
+		ShareObject shareObject = instance.GetShareObject(id);
+		if (shareObject == null)
 		{
-			return flag;
+			return false;
 		}
-		string text = (!string.IsNullOrEmpty(shareObject2.Description)) ? shareObject2.Description : shareObject.Description;
-		string text2 = (!string.IsNullOrEmpty(shareObject2.Link)) ? shareObject2.Link : shareObject.Link;
-		string text3 = (!string.IsNullOrEmpty(shareObject2.Name)) ? shareObject2.Name : shareObject.Name;
-		string text4 = (!string.IsNullOrEmpty(shareObject2.Picture)) ? shareObject2.Picture : shareObject.Picture;
-		string text5 = (!string.IsNullOrEmpty(shareObject2.Caption)) ? shareObject2.Caption : shareObject.Caption;
+		string description = (!string.IsNullOrEmpty(shareObject.Description)) ? shareObject.Description : defaultObject.Description;
+		string link = (!string.IsNullOrEmpty(shareObject.Link)) ? shareObject.Link : defaultObject.Link;
+		string name = (!string.IsNullOrEmpty(shareObject.Name)) ? shareObject.Name : defaultObject.Name;
+		string picture = (!string.IsNullOrEmpty(shareObject.Picture)) ? shareObject.Picture : defaultObject.Picture;
+		string caption = (!string.IsNullOrEmpty(shareObject.Caption)) ? shareObject.Caption : defaultObject.Caption;
 		if (data != null)
 		{
 			foreach (DictionaryEntry dictionaryEntry in data)
 			{
-				text = text.Replace((string)dictionaryEntry.Key, dictionaryEntry.Value + string.Empty);
+				description = description.Replace((string)dictionaryEntry.Key, dictionaryEntry.Value + string.Empty);
 			}
 		}
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add("link", text2);
-		dictionary.Add("name", text3);
-		dictionary.Add("picture", text4);
-		dictionary.Add("caption", text5);
-		dictionary.Add("description", text);
+		dictionary.Add("link", link);
+		dictionary.Add("name", name);
+		dictionary.Add("picture", picture);
+		dictionary.Add("caption", caption);
+		dictionary.Add("description", description);
 		if (showDialog)
 		{
 			FacebookAndroid.showDialog("feed", dictionary);
 		}
 		else
 		{
-			Facebook.instance.postMessageWithLinkAndLinkToImage(text, text2, text3, text4, text5, new System.Action<string, object>(instance.CompleteHandler));
+			Facebook.instance.postMessageWithLinkAndLinkToImage(description, link, name, picture, caption, new System.Action<string, object>(instance.CompleteHandler));
 		}
 		return true;
 	}
@@ -132,9 +130,8 @@ public class ShareManager : MonoBehaviour
 
 	private ShareObject GetShareObject(string id)
 	{
-		foreach (object current in DataManager.share.objects)
+		foreach (ShareObject shareObject in DataManager.share.objects)
 		{
-			ShareObject shareObject = (ShareObject)current;
 			if (shareObject.ID == id)
 			{
 				return shareObject;

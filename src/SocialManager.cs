@@ -1,10 +1,8 @@
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using Prime31;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [Serializable]
@@ -126,17 +124,17 @@ public class SocialManager : MonoBehaviour
 		{
 			return false;
 		}
-		string text = null;
-		string text2 = null;
+		string name = null;
+		string icon = null;
 		switch (achievementID)
 		{
 		case 1:
-			text = "Master of Corn";
-			text2 = "corn";
+			name = "Master of Corn";
+			icon = "corn";
 			break;
 		}
-		instance.message = "I have completed " + text + " achievement. Come and see could you achieve this as well!";
-		instance.iconURL = "http://www.studio.example/download/icon-" + text2 + ".jpg";
+		instance.message = "I have completed " + name + " achievement. Come and see could you achieve this as well!";
+		instance.iconURL = "http://www.studio.example/download/icon-" + icon + ".jpg";
 		instance.PostToWall();
 		return true;
 	}
@@ -188,7 +186,6 @@ public class SocialManager : MonoBehaviour
 
 	private void MeHandler(string error, object data)
 	{
-		SocialManager socialManager = this;
 		if (error != null)
 		{
 			Debug.Log("MeHandler:error:" + error);
@@ -204,7 +201,7 @@ public class SocialManager : MonoBehaviour
 			Dictionary<string, object> d = (Dictionary<string, object>)data;
 			meId = (string)d["id"];
 			meName = (string)d["name"];
-			socialManager.GetFriends();
+			GetFriends();
 		}
 	}
 
@@ -226,13 +223,11 @@ public class SocialManager : MonoBehaviour
 		}
 		friendIds.Clear();
 		friendNames.Clear();
-		IDictionary dictionary = MiniJSONDecode.Json.Deserialize(data.ToString()) as IDictionary;
-		IList list = dictionary["data"] as IList;
-		foreach (object current in list)
+		IDictionary result = MiniJSONDecode.Json.Deserialize(data.ToString()) as IDictionary;
+		foreach (IDictionary friend in (IList)result["data"])
 		{
-			IDictionary dictionary2 = (IDictionary)current;
-			friendIds.Add(dictionary2["id"]);
-			friendNames.Add(dictionary2["name"]);
+			friendIds.Add(friend["id"]);
+			friendNames.Add(friend["name"]);
 		}
 		meAndFriendCallback.Call(new object[0]);
 		meAndFriendReady = true;
@@ -248,8 +243,8 @@ public class SocialManager : MonoBehaviour
 
 	private void LoggedInSucceeded()
 	{
-		FacebookManager.reauthorizationSucceededEvent += new Action(ReAuthorizeationSucceeded);
-		FacebookManager.reauthorizationFailedEvent += new Action<P31Error>(ReAuthorizeationFailed);
+		FacebookManager.reauthorizationSucceededEvent += new Action(ReauthorizationSucceeded);
+		FacebookManager.reauthorizationFailedEvent += new Action<P31Error>(ReauthorizationFailed);
 		FacebookManager.sessionOpenedEvent -= new Action(LoggedInSucceeded);
 		FacebookManager.loginFailedEvent -= new Action<P31Error>(LoggedInFailed);
 		FacebookAndroid.reauthorizeWithPublishPermissions(this.WRITE_PERMISSION, FacebookSessionDefaultAudience.Everyone);
@@ -265,18 +260,18 @@ public class SocialManager : MonoBehaviour
 		});
 	}
 
-	private void ReAuthorizeationSucceeded()
+	private void ReauthorizationSucceeded()
 	{
-		FacebookManager.reauthorizationSucceededEvent -= new Action(ReAuthorizeationSucceeded);
-		FacebookManager.reauthorizationFailedEvent -= new Action<P31Error>(ReAuthorizeationFailed);
+		FacebookManager.reauthorizationSucceededEvent -= new Action(ReauthorizationSucceeded);
+		FacebookManager.reauthorizationFailedEvent -= new Action<P31Error>(ReauthorizationFailed);
 		PlayerPrefs.SetInt("FacebookConnected", 1);
 		callBackSucceeded.Call(new object[0]);
 	}
 
-	private void ReAuthorizeationFailed(P31Error error)
+	private void ReauthorizationFailed(P31Error error)
 	{
-		FacebookManager.reauthorizationSucceededEvent -= new Action(ReAuthorizeationSucceeded);
-		FacebookManager.reauthorizationFailedEvent -= new Action<P31Error>(ReAuthorizeationFailed);
+		FacebookManager.reauthorizationSucceededEvent -= new Action(ReauthorizationSucceeded);
+		FacebookManager.reauthorizationFailedEvent -= new Action<P31Error>(ReauthorizationFailed);
 		callBackFailed.Call(new object[]
 		{
 			error

@@ -29,7 +29,7 @@ public static class World
 		DataManager.LoadProfile();
 		Host.offline = false;
 		Time.timeScale = 1;
-		ControllerGamePlay.gmaePause = false;
+		ControllerGamePlay.gamePause = false;
 		Host.Load(scene);
 		Host.Frame();
 		return Log();

@@ -109,7 +109,7 @@ public class GameMenu : MonoBehaviour
 	{
 		getinfo = (InfoManager)GameObject.Find("InfoManager").GetComponent(typeof(InfoManager));
 		source = (AudioSource)base.gameObject.GetComponent(typeof(AudioSource));
-		LoadPlayerPreds();
+		LoadBestScore();
 		SetBestScore();
 		ShowNowCar();
 		getShowPlayerGolds();
@@ -180,7 +180,7 @@ public class GameMenu : MonoBehaviour
 		}
 	}
 
-	public virtual void LoadPlayerPreds()
+	public virtual void LoadBestScore()
 	{
 		bestScore = getinfo.playerProfile.playerScore;
 	}
@@ -200,7 +200,7 @@ public class GameMenu : MonoBehaviour
 		PlayerPrefs.DeleteAll();
 		DataManager.ResetProfile();
 		DataManager.LoadProfile();
-		LoadPlayerPreds();
+		LoadBestScore();
 		SetBestScore();
 		NGUITools.SetActive(uiOption.resetPopUp, false);
 		NGUITools.SetActive(uiOption.resetButton, true);

@@ -34,7 +34,7 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 	{
 		soundVolume = UnityEngine.PlayerPrefs.GetFloat("SoundGame", soundVolume);
 		UIControlGame_Open();
-		UIPauseGame_Cloae();
+		UIPauseGame_Close();
 		UIResultGame_Close();
 		WarningGamePlay_Close();
 		PanelLoad_Close();
@@ -85,7 +85,7 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 		AdManager.ShowAd();
 	}
 
-	public virtual void UIPauseGame_Cloae()
+	public virtual void UIPauseGame_Close()
 	{
 		NGUITools.SetActive(panelPauseGame_02, false);
 		AdManager.HideAd();
@@ -93,7 +93,7 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 
 	public virtual void GoMainMenu()
 	{
-		ControllerGamePlay.gmaePause = false;
+		ControllerGamePlay.gamePause = false;
 		UIResultGame_Close();
 		PanelLoad_Open();
 		UnityEngine.Application.LoadLevel("Menu");
@@ -101,13 +101,13 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 
 	public virtual void GoReStartGame()
 	{
-		ControllerGamePlay.gmaePause = false;
+		ControllerGamePlay.gamePause = false;
 		UnityEngine.Application.LoadLevel("GamePlay");
 	}
 
 	public virtual void GamePause()
 	{
-		ControllerGamePlay.gmaePause = true;
+		ControllerGamePlay.gamePause = true;
 		UIPauseGame_Open();
 		UIControlGame_Close();
 		UnityEngine.Time.timeScale = 0;
@@ -115,8 +115,8 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 
 	public virtual void GameResume()
 	{
-		ControllerGamePlay.gmaePause = false;
-		UIPauseGame_Cloae();
+		ControllerGamePlay.gamePause = false;
+		UIPauseGame_Close();
 		UIControlGame_Open();
 		UnityEngine.Time.timeScale = 1;
 	}

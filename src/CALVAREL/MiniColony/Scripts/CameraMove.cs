@@ -7,7 +7,7 @@ public class CameraMove : MonoBehaviour
     public GameObject effectScore;
     public Transform target;
     public Vector3 relativePosition;
-    public GameObject higthScore_FX;
+    public GameObject highScore_FX;
     private Transform followTarget;
     private Vector3 nextFramePosition;
 
@@ -34,24 +34,23 @@ public class CameraMove : MonoBehaviour
 
     public void OpenHighScore()
     {
-        this.higthScore_FX = CFX_SpawnSystem.GetNextObject(this.effectScore, true);
-        this.higthScore_FX.transform.position = new Vector3(0f, base.transform.position.y + 0.5f, 0f);
+        this.highScore_FX = CFX_SpawnSystem.GetNextObject(this.effectScore, true);
+        this.highScore_FX.transform.position = new Vector3(0f, base.transform.position.y + 0.5f, 0f);
     }
 
     public void SmoothFollow()
     {
         this.nextFramePosition = Vector3.Lerp(base.transform.position, this.target.position, 20f * Time.deltaTime);
-        float num = this.nextFramePosition.y - this.relativePosition.y;
-        Vector3 vector1 = base.gameObject.transform.position;
-        vector1.y = num;
-        base.gameObject.transform.position = vector1;
+        Vector3 position = base.gameObject.transform.position;
+        position.y = this.nextFramePosition.y - this.relativePosition.y;
+        base.gameObject.transform.position = position;
     }
 
     public void Update()
     {
-        if (this.higthScore_FX != null)
+        if (this.highScore_FX != null)
         {
-            this.higthScore_FX.transform.position = new Vector3(0f, base.transform.position.y + 0.5f, 0f);
+            this.highScore_FX.transform.position = new Vector3(0f, base.transform.position.y + 0.5f, 0f);
         }
     }
 }

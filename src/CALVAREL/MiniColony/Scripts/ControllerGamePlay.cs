@@ -5,7 +5,7 @@ using UnityEngine;
 public class ControllerGamePlay : MonoBehaviour
 {
     [NonSerialized]
-    public static bool gmaePause;
+    public static bool gamePause;
 
     public void ShowScoreGold()
     {

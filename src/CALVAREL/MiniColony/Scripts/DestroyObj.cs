@@ -33,8 +33,8 @@ public class DestroyObj : MonoBehaviour
             {
                 if (((EnemyCar) other.gameObject.GetComponent(typeof(EnemyCar))).carType != "truck" && ((EnemyCar) other.gameObject.GetComponent(typeof(EnemyCar))).collisionEnter)
                 {
-                    GameObject obj2 = CFX_SpawnSystem.GetNextObject(this.effectCurrentEnemy, true);
-                    obj2.transform.position = this.nowPosition;
+                    GameObject effect = CFX_SpawnSystem.GetNextObject(this.effectCurrentEnemy, true);
+                    effect.transform.position = this.nowPosition;
                     this.uiControl.UIControlScoreGold((int) ((EnemyCar) other.gameObject.GetComponent(typeof(EnemyCar))).carScore);
                     other.gameObject.SendMessage("getPlayerScore");
                     other.gameObject.SendMessage("DestroyCar");
@@ -42,8 +42,8 @@ public class DestroyObj : MonoBehaviour
             }
             else if (other.gameObject.tag.Equals("Cone") || other.gameObject.tag.Equals("Stop"))
             {
-                GameObject obj3 = CFX_SpawnSystem.GetNextObject(this.effectCurrentCone, true);
-                obj3.transform.position = this.nowPosition;
+                GameObject effect = CFX_SpawnSystem.GetNextObject(this.effectCurrentCone, true);
+                effect.transform.position = this.nowPosition;
             }
         }
     }

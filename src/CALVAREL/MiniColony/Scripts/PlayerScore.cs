@@ -9,7 +9,7 @@ public class PlayerScore : MonoBehaviour
     public ScoreUI uiScore;
     public UIControlGame uiControlGame;
     private InfoManager info;
-    private int defaultHigthScore;
+    private int defaultHighScore;
     private float yDirection;
     private int scorePlayer;
     private int goldPlayer;
@@ -17,7 +17,7 @@ public class PlayerScore : MonoBehaviour
 
     public PlayerScore()
     {
-        this.defaultHigthScore = 100;
+        this.defaultHighScore = 100;
     }
 
     public void Awake()
@@ -25,19 +25,19 @@ public class PlayerScore : MonoBehaviour
         this.info = (InfoManager) GameObject.Find("InfoManager").GetComponent(typeof(InfoManager));
     }
 
-    public void ComBoCount()
+    public void ComboCount()
     {
         this.comboPlayer++;
     }
 
-    public int GetHigthScore()
+    public int GetHighScore()
     {
         int playerScore = this.info.playerProfile.playerScore;
         if (playerScore != 0)
         {
             return playerScore;
         }
-        return this.defaultHigthScore;
+        return this.defaultHighScore;
     }
 
     public void GamePlayGold(int gold)
@@ -53,7 +53,7 @@ public class PlayerScore : MonoBehaviour
         this.uiScore.gamePlayScoreLabel.text = (this.yDirection + this.scorePlayer).ToString("00");
     }
 
-    public void LoadPlayerPreds(float yDirection)
+    public void SaveScore(float yDirection)
     {
         int playerScore = this.info.playerProfile.playerScore;
         if ((yDirection + this.scorePlayer) > playerScore)
@@ -70,17 +70,17 @@ public class PlayerScore : MonoBehaviour
         this.uiScore.resultComboLabel.text = this.comboPlayer.ToString("00");
     }
 
-    public void NewHigthScore_Close()
+    public void NewHighScore_Close()
     {
         NGUITools.SetActive(this.uiScore.higthScore, false);
     }
 
-    public void NewHigthScore_Open()
+    public void NewHighScore_Open()
     {
         NGUITools.SetActive(this.uiScore.higthScore, true);
         this.cameraS.SendMessage("OpenHighScore");
         this.soundEffect.PlayHighScore();
-        this.Invoke("NewHigthScore_Close", 2f);
+        this.Invoke("NewHighScore_Close", 2f);
     }
 
     public void Start()

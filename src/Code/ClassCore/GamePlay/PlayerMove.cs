@@ -76,8 +76,8 @@ public class PlayerMove : MonoBehaviour {
 	public SoundEffect soundEffect;
 	public UIControlGame getUIControlGame;
 	
-	private int hightScore;
-	private bool canOpenHigthScore=true;
+	private int highScore;
+	private bool canOpenHighScore=true;
 	
 	private float NOSTime=5;
 	private float SpeedTime=5;
@@ -135,7 +135,7 @@ public class PlayerMove : MonoBehaviour {
 		
 		LineOfRoad();
 		
-		hightScore = playerScore.GetHigthScore();
+		highScore = playerScore.GetHighScore();
 		
 		nosEffect.SetActiveRecursively(false);
 	}
@@ -148,7 +148,7 @@ public class PlayerMove : MonoBehaviour {
 	
 	public void Update () {
 		
-		if(!ControllerGamePlay.gmaePause && canMove) {
+		if(!ControllerGamePlay.gamePause && canMove) {
 			PlayerInput();
 			
 			Fuel();
@@ -165,7 +165,7 @@ public class PlayerMove : MonoBehaviour {
 	public void FixedUpdate () {
 		MoveMotor();
 		
-		if(!ControllerGamePlay.gmaePause && canMove) DoMove();
+		if(!ControllerGamePlay.gamePause && canMove) DoMove();
 		else rigidbody.Sleep();
 	}
 	
@@ -249,7 +249,7 @@ public class PlayerMove : MonoBehaviour {
 		else if(playFuel > 0){
 			playFuel = playFuel - (Time.deltaTime/weightFuel);
 			
-			playerUI.FuleAmount(playFuel/maxFuel);
+			playerUI.FuelAmount(playFuel/maxFuel);
 		}
 	}
 	
@@ -266,10 +266,10 @@ public class PlayerMove : MonoBehaviour {
 		
 		createStage.SendMessage("SetDirection", yDirection);
 		
-		if(yDirection > hightScore) {
-			if(canOpenHigthScore) {
-				playerScore.NewHigthScore_Open();
-				canOpenHigthScore = false;
+		if(yDirection > highScore) {
+			if(canOpenHighScore) {
+				playerScore.NewHighScore_Open();
+				canOpenHighScore = false;
 			}else return;
 		}
 	}
@@ -402,7 +402,7 @@ public class PlayerMove : MonoBehaviour {
 	}
 	
 	public void SaveGame () {
-		playerScore.LoadPlayerPreds(yDirection);
+		playerScore.SaveScore(yDirection);
 	}
 	
 	public void SaveGold () {

@@ -8,7 +8,7 @@ public class PlayerSetting : MonoBehaviour {
 	
 	public PlayerMove  playerSetting;
 	
-	public void Aake () {
+	public void Awake () {
 	}
 	
 	public void Start () {

@@ -14,7 +14,7 @@ public class PlayerUIController : MonoBehaviour {
 	
 	}
 	
-	public void FuleAmount(float amount) {
+	public void FuelAmount(float amount) {
 		spriteUI.fuleSprite.fillAmount = amount;
 	}
 	

@@ -9,11 +9,11 @@ public class SelfDestroyer : MonoBehaviour {
 	public void Start () {
 		if(time == 0) {
 			if(setActive == true )  Invoke("SetActiveFalse", 1f);
-			else if (setDestroy == true) Invoke("SelfDestory", 1f);
+			else if (setDestroy == true) Invoke("SelfDestroy", 1f);
 		}
 		else{
 			if(setActive == true) Invoke("SetActiveFalse", time);
-			else if (setDestroy == true) Invoke("SelfDestory", time);
+			else if (setDestroy == true) Invoke("SelfDestroy", time);
 		}
 	}
 	
@@ -25,7 +25,7 @@ public class SelfDestroyer : MonoBehaviour {
 		gameObject.SetActive(false);
 	}
 	
-	public void SelfDestory () {
+	public void SelfDestroy () {
 		Destroy(gameObject);
 	}
 	

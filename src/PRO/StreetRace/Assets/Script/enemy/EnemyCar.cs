@@ -13,14 +13,14 @@ public class EnemyCar : MonoBehaviour {
 	public int damage;
 	public float pushHeight;
 	[HideInInspector]	public bool collisionEnter = true;
-	public GameObject bumpEffecr;
+	public GameObject effectBump;
 	float pushForce = 2;
 	float downSpeedStage;
 	public bool canMove = true;	
 	bool _texiMoveSide = false;
 	Vector3 effectPosition;
 	float effectLayer;
-	GameObject socreBump;
+	GameObject scoreBump;
 	Transform targetPos;
 	Vector3 lookAtPoint;
 	GameObject gameControl;
@@ -45,7 +45,7 @@ public class EnemyCar : MonoBehaviour {
 
 	public virtual void Start () {
 		maxForce =gain*1.5f;
-		bumpEffecr = Resources.Load("Effect/CFXM_SmokePuffs_Car") as GameObject;
+		effectBump = Resources.Load("Effect/CFXM_SmokePuffs_Car") as GameObject;
 		getinfo = GameObject.Find("InfoManager").GetComponent("InfoManager") as InfoManager;
 		targetPos = (GameObject.Find("Player").GetComponent("PlayerMove") as PlayerMove).playerFollow ;
 		gameControl = GameObject.Find("ControllerGamePlay");
@@ -163,12 +163,12 @@ public class EnemyCar : MonoBehaviour {
 
 	public virtual void ShowEffectBump (){	
 		effectPosition = new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,effectLayer);
-		GameObject bumpEffect = CFX_SpawnSystem.GetNextObject(bumpEffecr);
+		GameObject bumpEffect = CFX_SpawnSystem.GetNextObject(effectBump);
 		bumpEffect.transform.position = effectPosition;
 	}
 	public virtual void ShowEffectBump (Transform pos){	
 		effectPosition = new Vector3(pos.transform.position.x,pos.transform.position.y,effectLayer);
-		GameObject bumpEffect = CFX_SpawnSystem.GetNextObject(bumpEffecr);
+		GameObject bumpEffect = CFX_SpawnSystem.GetNextObject(effectBump);
 		bumpEffect.transform.position = effectPosition;
 	}
 

@@ -3,13 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public class EnemyTrigger : MonoBehaviour {
 	bool onEnter = true;
-	public EnemyCar enemtyCar;
+	public EnemyCar enemyCar;
 	public virtual void Awake (){
 
-		enemtyCar =transform.parent.GetComponent("EnemyCar") as EnemyCar;
+		enemyCar =transform.parent.GetComponent("EnemyCar") as EnemyCar;
 	}
 	public virtual void OnTriggerEnter (Collider other) {
-		if(onEnter == true&&enemtyCar.carType != "cop"){
+		if(onEnter == true&&enemyCar.carType != "cop"){
 			
 			if(other.gameObject.tag=="Enemy"&&other.gameObject.collider != transform.parent.collider){
 			(transform.parent.GetComponent("EnemyCar") as EnemyCar).defaultSpeed = 2.5f;
