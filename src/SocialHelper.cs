@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -123,10 +122,10 @@ public class SocialHelper : MonoBehaviour
 		{
 			form.AddField(fields[i], fields[i + 1]);
 		}
-		WWW w = new WWW(RuntimeServices.op_Addition(DataManager.app.serverURL, path), form);
+		WWW w = new WWW(DataManager.app.serverURL + path, form);
 		yield return w;
 		IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as IDictionary ?? new Hashtable();
-		if (RuntimeServices.EqualityOperator(result["status"], "succeeded"))
+		if (Equals(result["status"], "succeeded"))
 		{
 			succeeded(result);
 		}

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

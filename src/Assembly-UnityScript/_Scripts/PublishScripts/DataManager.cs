@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class DataManager : UnityEngine.MonoBehaviour
@@ -145,14 +143,14 @@ public class DataManager : UnityEngine.MonoBehaviour
 		form.AddField("app_key", app.appKey);
 		form.AddField("app_secret", app.appSecret);
 		form.AddField("fbid", fbId);
-		var w = new UnityEngine.WWW(RuntimeServices.op_Addition(app.serverURL, "/storage/load"), form);
+		var w = new UnityEngine.WWW(app.serverURL + "/storage/load", form);
 		yield return w;
-		UnityEngine.Application.ExternalCall("console.log", new object[] { RuntimeServices.op_Addition("response to Unity = ", w.text) });
+		UnityEngine.Application.ExternalCall("console.log", new object[] { "response to Unity = " + w.text });
 		string xml = null;
 		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
-		if (RuntimeServices.EqualityOperator(result[(object)"status"], "succeeded"))
+		if (Equals(result["status"], "succeeded"))
 		{
-			if (RuntimeServices.EqualityOperator(result[(object)"num_rows"], 0))
+			if (Equals(result["num_rows"], 0L))
 			{
 				xml = ReadProfile("playerprofile.xml");
 				player.Init(xml);
@@ -160,13 +158,8 @@ public class DataManager : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				IList rows = result[(object)"data"] as IList;
-				object row = rows[0];
-				if (!(row is string))
-				{
-					row = RuntimeServices.Coerce(row, typeof(string));
-				}
-				xml = (string)row;
+				IList rows = result["data"] as IList;
+				xml = Convert.ToString(rows[0]);
 				player.Init(xml);
 			}
 			loadedFromCloud = true;
@@ -180,10 +173,10 @@ public class DataManager : UnityEngine.MonoBehaviour
 		form.AddField("app_secret", app.appSecret);
 		form.AddField("fbid", fbId);
 		form.AddField("profiles[]", player.GetXML());
-		var w = new UnityEngine.WWW(RuntimeServices.op_Addition(app.serverURL, "/storage/save"), form);
+		var w = new UnityEngine.WWW(app.serverURL + "/storage/save", form);
 		yield return w;
 		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
-		if (RuntimeServices.EqualityOperator(result[(object)"status"], "succeeded"))
+		if (Equals(result["status"], "succeeded"))
 		{
 		}
 	}
@@ -194,7 +187,7 @@ public class DataManager : UnityEngine.MonoBehaviour
 		form.AddField("app_key", app.appKey);
 		form.AddField("app_secret", app.appSecret);
 		form.AddField("fbid", fbId);
-		var w = new UnityEngine.WWW(RuntimeServices.op_Addition(app.serverURL, "/storage/remove"), form);
+		var w = new UnityEngine.WWW(app.serverURL + "/storage/remove", form);
 		yield return w;
 		StartCoroutine(SaveToCloud());
 	}
@@ -212,7 +205,7 @@ public class DataManager : UnityEngine.MonoBehaviour
 		else
 		{
 			string prefix = fileName.Substring(0, fileName.LastIndexOf("."));
-			UnityEngine.TextAsset ta = UnityEngine.Resources.Load(RuntimeServices.op_Addition("Template/", prefix)) as UnityEngine.TextAsset;
+			UnityEngine.TextAsset ta = UnityEngine.Resources.Load("Template/" + prefix) as UnityEngine.TextAsset;
 			xml = ta.text;
 		}
 		return xml;
@@ -221,7 +214,7 @@ public class DataManager : UnityEngine.MonoBehaviour
 	private string ReadConfig(string fileName)
 	{
 		string prefix = fileName.Substring(0, fileName.LastIndexOf("."));
-		UnityEngine.TextAsset ta = UnityEngine.Resources.Load(RuntimeServices.op_Addition("Config/", prefix)) as UnityEngine.TextAsset;
+		UnityEngine.TextAsset ta = UnityEngine.Resources.Load("Config/" + prefix) as UnityEngine.TextAsset;
 		return ta.text;
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class IAPManager : UnityEngine.MonoBehaviour
@@ -82,7 +81,7 @@ public class IAPManager : UnityEngine.MonoBehaviour
 
 	private void UpdatePointEvent(int point)
 	{
-		if (!RuntimeServices.EqualityOperator(callbackGetPoint, null))
+		if (callbackGetPoint != null)
 		{
 			callbackGetPoint.Call(new object[] { point });
 		}

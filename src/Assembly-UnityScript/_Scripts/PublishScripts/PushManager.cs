@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class PushManager : UnityEngine.MonoBehaviour
@@ -54,12 +52,12 @@ public class PushManager : UnityEngine.MonoBehaviour
 	public static void ScheduleLocalNotification(string type, string title, string message, int delay)
 	{
 		CancelLocalNotification(type);
-		UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("notif_", type), ELANManager.SendNotification(title, message, delay));
+		UnityEngine.PlayerPrefs.SetInt("notif_" + type, ELANManager.SendNotification(title, message, delay));
 	}
 
 	public static void CancelLocalNotification(string type)
 	{
-		ELANManager.CancelLocalNotification(UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("notif_", type)));
+		ELANManager.CancelLocalNotification(UnityEngine.PlayerPrefs.GetInt("notif_" + type));
 	}
 
 	public static void CancelAllLocalNotifications()
@@ -69,7 +67,7 @@ public class PushManager : UnityEngine.MonoBehaviour
 
 	private void OnRegistered(string _apid)
 	{
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Urban Airship Registered succeeded: APID = ", _apid));
+		UnityEngine.Debug.Log("Urban Airship Registered succeeded: APID = " + _apid);
 		apid = _apid;
 		StartCoroutine(SubmitDevice());
 	}
@@ -82,14 +80,12 @@ public class PushManager : UnityEngine.MonoBehaviour
 		form.AddField("fbid", SocialManager.meId);
 		form.AddField("os", "android");
 		form.AddField("apid", apid);
-		string url = null;
-		url = DataManager.app.serverURL;
-		url = RuntimeServices.op_Addition(url, "/usage/add");
+		string url = DataManager.app.serverURL + "/usage/add";
 		var www = new UnityEngine.WWW(url, form);
 		yield return www;
 		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(www.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
-		UnityEngine.Debug.Log(result[(object)"status"]);
-		if (RuntimeServices.EqualityOperator(result[(object)"status"], "succeeded"))
+		UnityEngine.Debug.Log(result["status"]);
+		if (Equals(result["status"], "succeeded"))
 		{
 			UnityEngine.PlayerPrefs.SetInt("PushRegistered", 1);
 		}

@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class UIControlGame : UnityEngine.MonoBehaviour
@@ -64,11 +62,11 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 		{
 			controlUI.getGlod.gameObject.transform.localScale = new UnityEngine.Vector3(1.3f, 1.3f, 1.3f);
 			TweenScale.Begin(controlUI.getGlod.gameObject, 0.5f, new UnityEngine.Vector3(1.5f, 1.5f, 1.5f));
-			controlUI.getGlod.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("+ ", _getGold.ToString("0")), " Gold");
+			controlUI.getGlod.text = "+ " + _getGold.ToString("0") + " Gold";
 		}
 		else if (gold != 0)
 		{
-			controlUI.getGlod.text = RuntimeServices.op_Addition(gold.ToString("0"), " Gold");
+			controlUI.getGlod.text = gold.ToString("0") + " Gold";
 			_getGold = 0;
 		}
 	}
@@ -209,7 +207,7 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 	{
 		InfoManager infoManager = ((InfoManager)(UnityEngine.GameObject.Find("InfoManager").GetComponent(typeof(InfoManager))));
 		NGUITools.SetActive(panelLoad_04, true);
-		loadUI.dialog.text = RuntimeServices.op_Addition("Tips : ", infoManager.dialogConfig.dialogSlot[UnityEngine.Random.Range(0, infoManager.dialogConfig.dialogSlot.Count)].text);
+		loadUI.dialog.text = "Tips : " + infoManager.dialogConfig.dialogSlot[UnityEngine.Random.Range(0, infoManager.dialogConfig.dialogSlot.Count)].text;
 	}
 
 	public virtual void PanelLoad_Close()
