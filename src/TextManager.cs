@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [Serializable]
@@ -20,16 +19,13 @@ public class TextManager : MonoBehaviour
 
 	public static void Init()
 	{
-		string[] array = textFiles;
-		int num = array.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < textFiles.Length; i++)
 		{
 			LocalizeData localizeData = new LocalizeData();
-			TextAsset textAsset = Resources.Load("Text/" + array[i]) as TextAsset;
+			TextAsset textAsset = Resources.Load("Text/" + textFiles[i]) as TextAsset;
 			localizeData.Init(textAsset.text);
-			foreach (object current in localizeData.textList)
+			foreach (Text text in localizeData.textList)
 			{
-				Text text = (Text)current;
 				try
 				{
 					allText.Add(text.ID, text);

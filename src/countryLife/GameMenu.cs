@@ -66,7 +66,7 @@ public class GameMenu : MonoBehaviour
 
 	public virtual void SoundofGame()
 	{
-		float volume = 0f;
+		int type = 0;
 		SettingSoundofGame();
 		soundVolume = PlayerPrefs.GetFloat("SoundGame");
 		UIToggle uiToggle = (UIToggle)gameSound.soundGame.gameObject.GetComponent(typeof(UIToggle));
@@ -75,14 +75,14 @@ public class GameMenu : MonoBehaviour
 			uiToggle.value = true;
 			NGUITools.soundVolume = 1f;
 			AudioListener.volume = 1f;
-			SoundofGame((int)volume, 1f);
+			SoundofGame(type, 1f);
 		}
 		else
 		{
 			uiToggle.value = false;
 			NGUITools.soundVolume = 0f;
 			AudioListener.volume = 0f;
-			SoundofGame((int)volume, 0f);
+			SoundofGame(type, 0f);
 		}
 	}
 
@@ -220,10 +220,9 @@ public class GameMenu : MonoBehaviour
 
 	public virtual void ShowNowCar()
 	{
-		bool flag = true;
 		foreach (SlotCar slot in getinfo.carProfile.slotList)
 		{
-			if (slot.isUseCar == flag)
+			if (slot.isUseCar)
 			{
 				UISprite uiSprite = (UISprite)uiGarage.uiPageGarage.GetComponent(typeof(UISprite));
 				uiSprite.spriteName = getinfo.carProfile.slotList[nowPageGarage].carName;
@@ -288,18 +287,12 @@ public class GameMenu : MonoBehaviour
 
 	public virtual void ShowStatusCar(float speed, float a, float fuel)
 	{
-		float num = speed;
-		float num2 = 13f;
-		float num3 = a;
-		float num4 = 2.5f;
-		float num5 = fuel;
-		float num6 = 180f;
 		UISlider uiSlider = (UISlider)uiGarage.uiSpeed.GetComponent(typeof(UISlider));
-		uiSlider.sliderValue = num / num2;
+		uiSlider.sliderValue = speed / 13f;
 		uiSlider = (UISlider)uiGarage.uiAcceleration.GetComponent(typeof(UISlider));
-		uiSlider.sliderValue = num3 / num4;
+		uiSlider.sliderValue = a / 2.5f;
 		uiSlider = (UISlider)uiGarage.uiFuelTank.GetComponent(typeof(UISlider));
-		uiSlider.sliderValue = num5 / num6;
+		uiSlider.sliderValue = fuel / 180f;
 	}
 
 	public virtual void BuyCar()
@@ -343,20 +336,19 @@ public class GameMenu : MonoBehaviour
 
 	public virtual void SoundGameCheck()
 	{
-		bool flag = true;
-		float volume = 0f;
+		int type = 0;
 		UIToggle uiToggle = (UIToggle)gameSound.soundGame.gameObject.GetComponent(typeof(UIToggle));
-		if (!uiToggle.isChecked == flag)
+		if (!uiToggle.isChecked)
 		{
 			NGUITools.soundVolume = 0f;
 			AudioListener.volume = 0f;
-			SoundofGame((int)volume, 0f);
+			SoundofGame(type, 0f);
 		}
 		else
 		{
 			NGUITools.soundVolume = 1f;
 			AudioListener.volume = 1f;
-			SoundofGame((int)volume, 1f);
+			SoundofGame(type, 1f);
 		}
 	}
 

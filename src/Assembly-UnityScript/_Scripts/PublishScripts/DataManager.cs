@@ -51,10 +51,6 @@ public class DataManager : UnityEngine.MonoBehaviour
 	[NonSerialized]
 	public static string fbId = "00000";
 
-	public DataManager()
-	{
-	}
-
 	private void Awake()
 	{
 		if (instance != null)
@@ -84,28 +80,18 @@ public class DataManager : UnityEngine.MonoBehaviour
 
 	public static void LoadConfig()
 	{
-		string xml = null;
-		xml = instance.ReadConfig("appconfig.xml");
-		app.Init(xml);
-		xml = instance.ReadConfig("iapconfig.xml");
-		iap.Init(xml);
-		xml = instance.ReadConfig("shareconfig.xml");
-		share.Init(xml);
-		xml = instance.ReadConfig("carconfig.xml");
-		carConfig.Init(xml);
-		xml = instance.ReadConfig("enemyconfig.xml");
-		enemyConfig.Init(xml);
-		xml = instance.ReadConfig("dialogConfig.xml");
-		dialogConfig.Init(xml);
+		app.Init(instance.ReadConfig("appconfig.xml"));
+		iap.Init(instance.ReadConfig("iapconfig.xml"));
+		share.Init(instance.ReadConfig("shareconfig.xml"));
+		carConfig.Init(instance.ReadConfig("carconfig.xml"));
+		enemyConfig.Init(instance.ReadConfig("enemyconfig.xml"));
+		dialogConfig.Init(instance.ReadConfig("dialogConfig.xml"));
 	}
 
 	public static void LoadProfile()
 	{
-		string xml = null;
-		xml = instance.ReadProfile("playerprofile.xml");
-		player.Init(xml);
-		xml = instance.ReadProfile("carprofile.xml");
-		carP.Init(xml);
+		player.Init(instance.ReadProfile("playerprofile.xml"));
+		carP.Init(instance.ReadProfile("carprofile.xml"));
 	}
 
 	public static void SaveProfile()
@@ -114,8 +100,7 @@ public class DataManager : UnityEngine.MonoBehaviour
 		{
 			Directory.CreateDirectory(instance.dataPath);
 		}
-		StreamWriter sw = null;
-		sw = new StreamWriter(Path.Combine(instance.dataPath, "playerprofile.xml"));
+		StreamWriter sw = new StreamWriter(Path.Combine(instance.dataPath, "playerprofile.xml"));
 		sw.Write(player.GetXML());
 		sw.Close();
 		sw = new StreamWriter(Path.Combine(instance.dataPath, "carprofile.xml"));
@@ -147,7 +132,7 @@ public class DataManager : UnityEngine.MonoBehaviour
 		yield return w;
 		UnityEngine.Application.ExternalCall("console.log", new object[] { "response to Unity = " + w.text });
 		string xml = null;
-		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
+		IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as IDictionary ?? new Hashtable();
 		if (Equals(result["status"], "succeeded"))
 		{
 			if (Equals(result["num_rows"], 0L))
@@ -175,7 +160,7 @@ public class DataManager : UnityEngine.MonoBehaviour
 		form.AddField("profiles[]", player.GetXML());
 		var w = new UnityEngine.WWW(app.serverURL + "/storage/save", form);
 		yield return w;
-		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
+		IDictionary result = MiniJSONDecode.Json.Deserialize(w.text) as IDictionary ?? new Hashtable();
 		if (Equals(result["status"], "succeeded"))
 		{
 		}
@@ -198,9 +183,8 @@ public class DataManager : UnityEngine.MonoBehaviour
 		if (File.Exists(Path.Combine(dataPath, fileName)))
 		{
 			StreamReader sr = new StreamReader(Path.Combine(dataPath, fileName));
-			string fileData = sr.ReadToEnd();
+			xml = sr.ReadToEnd();
 			sr.Close();
-			xml = fileData;
 		}
 		else
 		{

@@ -3,10 +3,6 @@ using System;
 [Serializable]
 public class EventManager : UnityEngine.MonoBehaviour
 {
-	public EventManager()
-	{
-	}
-
 	public static void OnEnterTitle()
 	{
 	}

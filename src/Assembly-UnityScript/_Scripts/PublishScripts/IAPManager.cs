@@ -20,10 +20,6 @@ public class IAPManager : UnityEngine.MonoBehaviour
 	[NonSerialized]
 	private static IAPManager instance;
 
-	public IAPManager()
-	{
-	}
-
 	private void Awake()
 	{
 		if (instance != null)

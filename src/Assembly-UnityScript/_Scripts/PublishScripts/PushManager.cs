@@ -9,14 +9,10 @@ public class PushManager : UnityEngine.MonoBehaviour
 	private static PushManager instance;
 
 	[NonSerialized]
-	private static Dictionary<string, int> userInfo = new System.Collections.Generic.Dictionary<string, int>();
+	private static Dictionary<string, int> userInfo = new Dictionary<string, int>();
 
 	[NonSerialized]
 	private static string apid;
-
-	public PushManager()
-	{
-	}
 
 	private void Awake()
 	{
@@ -41,10 +37,9 @@ public class PushManager : UnityEngine.MonoBehaviour
 
 	public static void Register()
 	{
-		UnityEngine.AndroidJavaClass jc = null;
 		UnityEngine.AndroidJavaClass unityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		UnityEngine.AndroidJavaObject activity = unityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
-		jc = new UnityEngine.AndroidJavaClass("th.co.dralano.push.MainActivity");
+		UnityEngine.AndroidJavaClass jc = new UnityEngine.AndroidJavaClass("th.co.dralano.push.MainActivity");
 		jc.SetStatic("gameObjectName", instance.gameObject.name);
 		jc.CallStatic("enablePush", activity);
 	}
@@ -83,7 +78,7 @@ public class PushManager : UnityEngine.MonoBehaviour
 		string url = DataManager.app.serverURL + "/usage/add";
 		var www = new UnityEngine.WWW(url, form);
 		yield return www;
-		System.Collections.IDictionary result = MiniJSONDecode.Json.Deserialize(www.text) as System.Collections.IDictionary ?? new System.Collections.Hashtable();
+		IDictionary result = MiniJSONDecode.Json.Deserialize(www.text) as IDictionary ?? new Hashtable();
 		UnityEngine.Debug.Log(result["status"]);
 		if (Equals(result["status"], "succeeded"))
 		{

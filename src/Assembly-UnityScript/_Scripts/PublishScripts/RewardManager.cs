@@ -21,10 +21,6 @@ public class RewardManager : UnityEngine.MonoBehaviour
 	[NonSerialized]
 	private static RewardManager instance;
 
-	public RewardManager()
-	{
-	}
-
 	private void Awake()
 	{
 		if (instance != null)
@@ -106,43 +102,36 @@ public class RewardManager : UnityEngine.MonoBehaviour
 
 	private static int GetCurrentHour()
 	{
-		int result = GetTimestamp() / 60 / 60;
-		return result;
+		return GetTimestamp() / 60 / 60;
 	}
 
 	private static int GetMidNightHour(int offset)
 	{
-		int result = GetCurrentDay() * 24 + offset * 24;
-		return result;
+		return GetCurrentDay() * 24 + offset * 24;
 	}
 
 	private static int GetCurrentDay()
 	{
-		int result = GetTimestamp() / 24 / 60 / 60;
-		return result;
+		return GetTimestamp() / 24 / 60 / 60;
 	}
 
 	private static int GetTimestamp()
 	{
-		int result = (int)(System.DateTime.Now.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds;
-		return result;
+		return (int)(System.DateTime.Now.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds;
 	}
 
 	private static int SecToHour(int sec)
 	{
-		int result = sec / 3600;
-		return result;
+		return sec / 3600;
 	}
 
 	private static int HourToSec(int hour)
 	{
-		int result = hour * 3600;
-		return result;
+		return hour * 3600;
 	}
 
 	private static int MinToSec(int min)
 	{
-		int result = min * 60;
-		return result;
+		return min * 60;
 	}
 }

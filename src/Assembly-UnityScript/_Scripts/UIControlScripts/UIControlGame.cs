@@ -149,18 +149,18 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 	public virtual void SoundofGame()
 	{
 		int type = 0;
-		UIToggle ui = ((UIToggle)(((UnityEngine.Component)(pauseUI.soundGame)).GetComponent(typeof(UIToggle))));
+		UIToggle ui = (UIToggle)pauseUI.soundGame.GetComponent(typeof(UIToggle));
 		if (soundVolume == 1.0f)
 		{
 			NGUITools.soundVolume = 1.0f;
-			SoundofGame((int)type, 1.0f);
+			SoundofGame(type, 1.0f);
 			ui.value = true;
 			UnityEngine.AudioListener.volume = 1.0f;
 		}
 		else
 		{
 			NGUITools.soundVolume = 0;
-			SoundofGame((int)type, 0);
+			SoundofGame(type, 0);
 			ui.value = false;
 			UnityEngine.AudioListener.volume = 0;
 		}
@@ -176,26 +176,25 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 
 	public virtual void SoundGameCheck()
 	{
-		bool isCheck = true;
 		int type = 0;
-		UIToggle ui = ((UIToggle)(((UnityEngine.Component)(pauseUI.soundGame)).GetComponent(typeof(UIToggle))));
-		if (ui.isChecked == isCheck)
+		UIToggle ui = (UIToggle)pauseUI.soundGame.GetComponent(typeof(UIToggle));
+		if (ui.isChecked)
 		{
 			NGUITools.soundVolume = 1.0f;
 			UnityEngine.AudioListener.volume = 1.0f;
-			SoundofGame((int)type, 1.0f);
+			SoundofGame(type, 1.0f);
 		}
 		else
 		{
 			NGUITools.soundVolume = 0;
 			UnityEngine.AudioListener.volume = 0;
-			SoundofGame((int)type, 0);
+			SoundofGame(type, 0);
 		}
 	}
 
 	public virtual void UIActive()
 	{
-		TweenColor.Begin(((UnityEngine.Component)(controlUI.fuelSprite)).gameObject, 1, UnityEngine.Color.red);
+		TweenColor.Begin(controlUI.fuelSprite.gameObject, 1, UnityEngine.Color.red);
 	}
 
 	public virtual void ShareFacebook()
@@ -205,7 +204,7 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 
 	public virtual void PanelLoad_Open()
 	{
-		InfoManager infoManager = ((InfoManager)(UnityEngine.GameObject.Find("InfoManager").GetComponent(typeof(InfoManager))));
+		InfoManager infoManager = (InfoManager)UnityEngine.GameObject.Find("InfoManager").GetComponent(typeof(InfoManager));
 		NGUITools.SetActive(panelLoad_04, true);
 		loadUI.dialog.text = "Tips : " + infoManager.dialogConfig.dialogSlot[UnityEngine.Random.Range(0, infoManager.dialogConfig.dialogSlot.Count)].text;
 	}
@@ -230,10 +229,6 @@ public class UIControlGame : UnityEngine.MonoBehaviour
 public class ResultLabel
 {
 	public UILabel resultLabel;
-
-	public ResultLabel()
-	{
-	}
 }
 [Serializable]
 public class PauseUI
@@ -241,10 +236,6 @@ public class PauseUI
 	public UnityEngine.AudioListener audio;
 
 	public UIToggle soundGame;
-
-	public PauseUI()
-	{
-	}
 }
 [Serializable]
 public class ControlPlayUI
@@ -256,17 +247,9 @@ public class ControlPlayUI
 	public UILabel getGlod;
 
 	public UISprite warning;
-
-	public ControlPlayUI()
-	{
-	}
 }
 [Serializable]
 public class LoadUI
 {
 	public UILabel dialog;
-
-	public LoadUI()
-	{
-	}
 }

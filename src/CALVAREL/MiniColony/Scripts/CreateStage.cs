@@ -92,12 +92,11 @@ public class CreateStage : MonoBehaviour
 
     public void GenerateNewStage()
     {
-        bool flag = true;
         this.LevelSetting();
         if (this.stageTag <= 1)
         {
             this.stageTag++;
-            if (this.StageNormal == flag)
+            if (this.StageNormal)
             {
                 if (this.mapArrayInMapIndex >= this.randomStage[this.mapObjListIndex].mapArray[this.mapArrayIndex].mapArrayInMap.Length)
                 {

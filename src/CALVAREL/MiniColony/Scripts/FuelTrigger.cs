@@ -9,8 +9,7 @@ public class FuelTrigger : MonoBehaviour
 
     public FuelTrigger()
     {
-        float[] singleArray1 = new float[] { -1.5f, 0f, 1.5f };
-        this.posX = singleArray1;
+        this.posX = new float[] { -1.5f, 0f, 1.5f };
     }
 
     public void OnTriggerEnter(Collider other)
@@ -29,35 +28,29 @@ public class FuelTrigger : MonoBehaviour
 
     public void StartPosition()
     {
-        Vector3 vector1;
-        Vector3 vector2;
-        Vector3 vector3;
+        Vector3 position;
         if (this.position == movePos.L)
         {
-            float x = this.posX[0];
-            vector1 = base.transform.position;
-            vector1.x = x;
-            base.transform.position = vector1;
+            position = base.transform.position;
+            position.x = this.posX[0];
+            base.transform.position = position;
         }
         else if (this.position == movePos.M)
         {
-            float num = this.posX[1];
-            vector2 = base.transform.position;
-            vector2.x = num;
-            base.transform.position = vector2;
+            position = base.transform.position;
+            position.x = this.posX[1];
+            base.transform.position = position;
         }
         else if (this.position == movePos.R)
         {
-            float num = this.posX[2];
-            vector3 = base.transform.position;
-            vector3.x = num;
-            base.transform.position = vector3;
+            position = base.transform.position;
+            position.x = this.posX[2];
+            base.transform.position = position;
         }
         base.transform.parent = null;
-        int num4 = 0;
-        Vector3 vector4 = base.transform.position;
-        vector4.z = num4;
-        base.transform.position = vector4;
+        position = base.transform.position;
+        position.z = 0;
+        base.transform.position = position;
     }
 
     public void Update()

@@ -416,7 +416,7 @@ public class PlayerMove : MonoBehaviour {
 		if(canMove) {
 			if(other.gameObject.tag == "Enemy" && !doNOS && !doSpeed) {
 				soundEffect.PlayHit(gameObject.transform);
-				if (((EnemyCar)(other.gameObject.GetComponent(typeof(EnemyCar)))).carType == "truck" && canMove == true) {
+				if (((EnemyCar)other.gameObject.GetComponent(typeof(EnemyCar))).carType == "truck" && canMove == true) {
 					GameObject  effectClone = CFX_SpawnSystem.GetNextObject (effectDie, true);
 					effectClone.transform.position = gameObject.transform.position;
 					
@@ -424,7 +424,7 @@ public class PlayerMove : MonoBehaviour {
 					
 					GameOver();
 				}
-				else if (((EnemyCar)(other.gameObject.GetComponent(typeof(EnemyCar)))).carType == "cop") {
+				else if (((EnemyCar)other.gameObject.GetComponent(typeof(EnemyCar))).carType == "cop") {
 					GameObject  effectClone =  CFX_SpawnSystem.GetNextObject (effectDie, true);
 					effectClone.transform.position = gameObject.transform.position;
 					
@@ -459,7 +459,7 @@ public class PlayerMove : MonoBehaviour {
 			GameObject  effectClone =  CFX_SpawnSystem.GetNextObject(effectDie, true);
 			effectClone.transform.position = other.gameObject.transform.position;
 			
-			getUIControlGame.UIControlScoreGold(((System.Int32)(((EnemyCar)(other.gameObject.GetComponent(typeof(EnemyCar)))).carScore)));
+			getUIControlGame.UIControlScoreGold((int)((EnemyCar)other.gameObject.GetComponent(typeof(EnemyCar))).carScore);
 			Destroy (other.gameObject);
 		}
 	}

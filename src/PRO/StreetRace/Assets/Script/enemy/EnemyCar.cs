@@ -117,8 +117,7 @@ public class EnemyCar : MonoBehaviour {
 			(GameObject.Find("_SoundEffect").GetComponent("SoundEffect") as SoundEffect).PlayCop();
 			
 			copSound = Resources.Load("Sound/Cop_loop") as  AudioClip;
-			AudioSource c =null ;
-			c = gameObject.AddComponent("AudioSource") as AudioSource;
+			AudioSource c = gameObject.AddComponent("AudioSource") as AudioSource;
 			c.clip = copSound;
 			c.Play();
 			c.loop = true;
@@ -147,11 +146,11 @@ public class EnemyCar : MonoBehaviour {
 		if(_texiMoveSide ==true){
 			float layer =0 ;
 			if(texiMove == movePos.L){
-				layer = -1.5f;
+				layer = posX[0];
 			}else if(texiMove == movePos.M){
-				layer = 0;
+				layer = posX[1];
 			}else if(texiMove == movePos.R){
-				layer = 1.5f;
+				layer = posX[2];
 			}
 			transform.position =Vector3.MoveTowards(transform.position, new Vector3(layer,gameObject.transform.position.y,gameObject.transform.position.z),
 			Time.deltaTime*2);
