@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class BoxColider : MonoBehaviour
 {
-    public BoxColider()
-    {
-    }
-
     public void Start()
     {
         base.transform.tag = "Cone";

@@ -11,10 +11,6 @@ public class CameraMove : MonoBehaviour
     private Transform followTarget;
     private Vector3 nextFramePosition;
 
-    public CameraMove()
-    {
-    }
-
     public void Awake()
     {
     }

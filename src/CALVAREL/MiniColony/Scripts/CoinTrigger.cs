@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class CoinTrigger : MonoBehaviour
 {
-    public CoinTrigger()
-    {
-    }
-
     public void OnTriggerEnter(Collider other)
     {
         if (other.gameObject.tag.Equals("Player"))

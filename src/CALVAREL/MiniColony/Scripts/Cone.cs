@@ -6,10 +6,6 @@ public class Cone : MonoBehaviour
 {
     public bool hitObj;
 
-    public Cone()
-    {
-    }
-
     public void FixedUpdate()
     {
         this.stageMove();

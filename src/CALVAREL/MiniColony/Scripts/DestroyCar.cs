@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class DestroyCar : MonoBehaviour
 {
-    public DestroyCar()
-    {
-    }
-
     public bool OnTriggerEnter(Collider other)
     {
         if (other.CompareTag("Enemy"))

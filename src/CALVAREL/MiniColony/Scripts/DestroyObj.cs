@@ -11,10 +11,6 @@ public class DestroyObj : MonoBehaviour
     private GameObject player;
     private UIControlGame uiControl;
 
-    public DestroyObj()
-    {
-    }
-
     public void Awake()
     {
         this.effectCurrentEnemy = (GameObject) Resources.Load("Effect/CFXM_SmokeExplosion_Car");

@@ -6,10 +6,6 @@ public class DestroyStage : MonoBehaviour
 {
     public CreateStage stageGen;
 
-    public DestroyStage()
-    {
-    }
-
     public void OnTriggerEnter(Collider other)
     {
         if (other.gameObject.CompareTag("Stage"))

@@ -10,8 +10,4 @@ public class ScoreUI
     public UILabel gamePlayGoldPlusLabel;
     public UILabel resultGoldLabel;
     public UILabel resultComboLabel;
-
-    public ScoreUI()
-    {
-    }
 }

@@ -2,7 +2,4 @@ using UnityEngine;
 
 [System.Serializable]
 public class PlayerTrigger : MonoBehaviour {
-	
-	public void Main () {
-	}
 }

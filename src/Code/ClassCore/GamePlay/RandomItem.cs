@@ -50,7 +50,4 @@ public class RandomItem : MonoBehaviour {
 			transform.position = trans2;
 		}
 	}
-	
-	public void Main () {
-	}
 }

@@ -32,7 +32,4 @@ public class SelfDestroyer : MonoBehaviour {
 	public void OnEnable () {
 		if(setActive == true) Invoke("SetActiveFalse", time == 0 ? 1f : time);
 	}
-	
-	public void Main () {
-	}
 }

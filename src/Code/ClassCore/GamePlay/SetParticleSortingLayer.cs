@@ -11,8 +11,4 @@ public class SetParticleSortingLayer : MonoBehaviour
 		if(particle == true) particleSystem.renderer.sortingLayerName = sortingLayerName;
 		else renderer.sortingLayerName = sortingLayerName;
 	}
-
-	public void Main () 
-	{
-	}
 }

@@ -18,7 +18,4 @@ public class SoundBGM : MonoBehaviour {
 	public void StopBGM () {
 		source.Stop();
 	}
-	
-	public void Main () {
-	}
 }

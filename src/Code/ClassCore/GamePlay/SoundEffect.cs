@@ -81,7 +81,4 @@ public class SoundEffect : MonoBehaviour {
 		source.PlayOneShot(soundEscape, 0.6f);
 	}
 	
-	public void Main () {
-	}
-	
 }

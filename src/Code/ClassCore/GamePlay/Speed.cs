@@ -54,7 +54,4 @@ public class Speed : MonoBehaviour {
 			transform.position = trans2;
 		}
 	}
-	
-	public void Main () {
-	}
 }

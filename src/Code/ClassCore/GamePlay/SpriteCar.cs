@@ -11,8 +11,4 @@ public class SpriteCar : MonoBehaviour {
 				((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = CarSprite[i];
 		}
 	}
-	
-	public void Main () {
-	}	
-
 }

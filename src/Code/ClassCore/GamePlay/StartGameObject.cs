@@ -11,7 +11,4 @@ public class StartGameObject : MonoBehaviour {
 	public void Start () {
 		Destroy(gameObject);
 	}
-
-	public void Main () {
-	}	
 }

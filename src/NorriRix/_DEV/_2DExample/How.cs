@@ -23,7 +23,4 @@ public class How : MonoBehaviour
 	{
 		print(UnityEngine.Random.Range(0,gameO.Count));
 	}
-
-	public virtual void Main()
-	{}
 }

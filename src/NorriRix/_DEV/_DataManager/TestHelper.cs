@@ -99,7 +99,4 @@ public class TestHelper : MonoBehaviour
 	public virtual void DoNothing()
 	{
 	}
-	
-	public virtual void Main()
-	{}
 }

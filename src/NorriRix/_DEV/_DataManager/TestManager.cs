@@ -99,7 +99,4 @@ public class TestManager : MonoBehaviour
 	public virtual void DoNothing()
 	{
 	}
-	
-	public virtual void Main()
-	{}
 }

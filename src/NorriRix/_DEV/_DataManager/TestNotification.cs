@@ -102,7 +102,4 @@ public class TestNotification : MonoBehaviour
 	public virtual void DoNothing()
 	{
 	}
-	
-	public virtual void Main()
-	{}
 }

@@ -51,7 +51,4 @@ public class TestShare : MonoBehaviour
 	{
 		Debug.Log(error);
 	}
-	
-	public virtual void Main()
-	{}
 }
