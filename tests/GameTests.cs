@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static World;
 
-// Jobs 1 to 21: the game, driven as a player would through the example's scenes.
+// The game, driven as a player would through the example's scenes.
 public class GameTests
 {
 	private static PlayerMove Player { get { return Get<PlayerMove>("Player"); } }

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static World;
 
-// Jobs 22 to 36: the publishing kit through its callers (the game, the panels, the device, static calls), and the panels.
+// The publishing kit through its callers (the game, the panels, the device, static calls), and the panels.
 public class KitTests
 {
 	private static Callback Record(System.Collections.Generic.List<object> calls) { return new Callback(a => calls.Add(a.Length == 0 ? "called" : a[0])); }
